@@ -22,7 +22,7 @@ public class AirCraft_Collider : MonoBehaviour
     void Start()
     {
         // Start runs once per object, so pooled reuse relies on object_pooling resetting enegy on
-        // creation.
+        // creation and reuse.
         enegy = get_EnergyDefault();
     }
 

@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Applies the chosen plane's stats to the player at scene start and resets the boss flag.
+/// Applies the chosen plane's stats to the player at scene start, sets the mission's kill targets,
+/// fills the HUD, plays the level music (looping) and resets the boss flag.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -18,10 +19,18 @@ public class GameController : MonoBehaviour
     public PlayerController player;
 
     public Text numRocket;
+    public int numAirCraft1;// Kill target for enemy type 1
+    public int numAirCraft2;// Kill target for enemy type 2
+    public AudioClip musicLevel;// Level music, played looping
     // Start is called before the first frame update
     void Start()
     {
         SelectPlane();
+        DataGame.instance.save_AircraftMission1(numAirCraft1);
+        DataGame.instance.save_AircraftMission2(numAirCraft2);
+        HandleUIGame.instance.load_Default();
+        HandleUIGame.instance.load_UI();
+        BackgroundSoundHandle.instance.Play(musicLevel, true);
         SetDataRocket();
         // Runs after object_pooling.Awake has set instance, so the static reference is ready here.
         object_pooling.instance.isActive_Boss = false;

@@ -241,6 +241,8 @@ public class HandleUIGame : MonoBehaviour {
 
     public void wait_ShowWin()
     {
+        // Every boss kill comes here, so the win counts at once for pause and hits.
+        isWin = true;
         StartCoroutine(show_Win());
     }
     IEnumerator show_Win()

@@ -15,6 +15,7 @@ public class object_pooling : MonoBehaviour
     public GameObject obj_AirCraft;
 
     public GameObject obj_Bullet2;
+    public GameObject obj_BulletPlayer;
     public GameObject obj_Bullet3;
     public GameObject obj_Bullet4;
 
@@ -30,6 +31,7 @@ public class object_pooling : MonoBehaviour
     public List<GameObject> list_Item;//Chứa item vốn đang tồn tại, để tái tạo tránh lãng phí tài nguyên
 
     public List<GameObject> list_Bullet2;//Chứa đạn vốn đang tồn tại, để tái tạo tránh lãng phí tài nguyên
+    public List<GameObject> list_BulletPlayer;//Chứa đạn vốn đang tồn tại, để tái tạo tránh lãng phí tài nguyên
     public List<GameObject> list_Bullet3;//Chứa đạn vốn đang tồn tại, để tái tạo tránh lãng phí tài nguyên
     public List<GameObject> list_Bullet4;//Chứa đạn vốn đang tồn tại, để tái tạo tránh lãng phí tài nguyên
     
@@ -81,6 +83,7 @@ public class object_pooling : MonoBehaviour
         list_Item = new List<GameObject>();
 
         list_Bullet2 = new List<GameObject>();
+        list_BulletPlayer = new List<GameObject>();
         list_Bullet3 = new List<GameObject>();
         list_Bullet4 = new List<GameObject>();
 
@@ -179,9 +182,9 @@ public class object_pooling : MonoBehaviour
         {
             if (!o.activeInHierarchy)
             {
-                // Reused planes skip Init and energy reset, keeping their previous speed and
-                // enegy.
+                // Reused planes skip Init, keeping their previous speed; enegy is reset.
                 o.SetActive(true);
+                o.GetComponent<AirCraft_Collider>().enegy = o.GetComponent<AirCraft_Collider>().get_EnergyDefault();
                 o.transform.position = pos;
                 o.transform.rotation = rotation;
                 return o;
@@ -205,6 +208,7 @@ public class object_pooling : MonoBehaviour
             if (!o.activeInHierarchy)
             {
                 o.SetActive(true);
+                o.GetComponent<AirCraft_Collider>().enegy = o.GetComponent<AirCraft_Collider>().get_EnergyDefault();
                 o.transform.position = pos;
                 o.transform.rotation = rotation;
                 return o;
@@ -232,6 +236,7 @@ public class object_pooling : MonoBehaviour
             if (!o.activeInHierarchy)
             {
                 o.SetActive(true);
+                o.GetComponent<AirCraft_Collider>().enegy = o.GetComponent<AirCraft_Collider>().get_EnergyDefault();
                 o.transform.position = pos;
                 o.transform.rotation = rotation;
                 return o;
@@ -267,6 +272,26 @@ public class object_pooling : MonoBehaviour
         instantce.tag = Constrains.TAG_BULLET;
         //Đưa vào danh sách máy bay
         list_Bullet2.Add(instantce);
+        return instantce;
+    }
+
+    public GameObject instance_BulletPlayer(Vector3 pos, Quaternion rotation)
+    {
+        foreach (GameObject o in list_BulletPlayer)
+        {
+            if (!o.activeInHierarchy)
+            {
+                o.SetActive(true);
+                o.transform.position = pos;
+                o.transform.rotation = rotation;
+                return o;
+            }
+        }
+
+        GameObject instantce = Instantiate(obj_BulletPlayer, pos, rotation) as GameObject;
+        instantce.tag = Constrains.TAG_BULLETPLAYER;
+        //Đưa vào danh sách đạn
+        list_BulletPlayer.Add(instantce);
         return instantce;
     }
 
