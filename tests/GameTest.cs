@@ -40,5 +40,18 @@ public abstract class GameTest : IDisposable
     /// <summary>Menu, Play with the chosen plane, then a press that starts play.</summary>
     protected void StartMission() => Run("click Play", "press 300 360", "wait 0.1");
 
+    /// <summary>Puts item id at the player's position, as a drop would, and lets the player fly into it.</summary>
+    protected void Pick(int id)
+    {
+        GameObject item = object_pooling.instance.instance_Item(GameObject.Find("Player").transform.position, Quaternion.identity);
+        var h = item.GetComponent<HandleItem>();
+        h.load_Item(id);
+        item.SetActive(true);// a new item's own drop roll may have hidden it
+        Assert.Equal(DataGame.instance.get_ItemName(id), item.name);
+        Assert.Equal(item.name, h.spRenderer.sprite.name);
+        Run("wait 0.1");
+        Assert.False(item.activeSelf);
+    }
+
     public void Dispose() { Engine.Reset(); Directory.Delete(dir, true); }
 }

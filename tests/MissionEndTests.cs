@@ -10,14 +10,6 @@ public class MissionEndTests : GameTest
     static HandleUIGame Hud => HandleUIGame.instance;
     static int Mission => DataGame.instance.get_idMission();
 
-    void Pick(int id)
-    {
-        GameObject item = object_pooling.instance.instance_Item(Player.position, Quaternion.identity);
-        item.GetComponent<HandleItem>().load_Item(id);
-        item.SetActive(true);// a fresh item's own drop roll may have hidden it
-        Run("wait 0.1");
-    }
-
     void Shoot(int power)
     {
         object_pooling.instance.instance_Bullet2(Player.position, Quaternion.identity).GetComponent<infomation_Bullet>().i_Power = power;

@@ -25,18 +25,6 @@ public class MissionTests : GameTest
 
     static float Deg(Vector3 v) => (float)(Math.Atan2(v.y, v.x) * 180 / Math.PI);
 
-    void Pick(int id)
-    {
-        GameObject it = object_pooling.instance.instance_Item(P("Player"), Quaternion.identity);
-        it.SetActive(true);// a new item's own roll may have hidden it
-        var h = it.GetComponent<HandleItem>();
-        h.load_Item(id);
-        Assert.Equal(DataGame.instance.get_ItemName(id), it.name);
-        Assert.Equal(it.name, h.spRenderer.sprite.name);
-        Run("wait 0.05");
-        Assert.False(it.activeSelf);
-    }
-
     static void Shoot(float x, float y) =>
         object_pooling.instance.instance_BulletPlayer(new Vector3(x, y, 0), Quaternion.identity).GetComponent<Bullet>().power = 10;
 
