@@ -144,8 +144,8 @@ namespace GameHost
             var pcol = pl.AddComponent<PlayerCollider>();
             var shot = pl.AddComponent<ShotBullet>();
             pl.AddComponent<Rigidbody2D>();
-            Box(pl, 1, 0.6f, false);
             var laserGo = Go("Laser", pl, 0.6f, 0);
+            laserGo.AddComponent<Rigidbody2D>();// the beam is a body of its own, not part of the player's
             var beam = Spr("LaserBeam", laserGo, 9, 0, 18, 0.4f);
             beam.tag = Constrains.TAG_BULLETLASER;
             Box(beam, 18, 0.4f, true);
@@ -156,6 +156,8 @@ namespace GameHost
             for (int i = 0; i < 4; i++)
             {
                 planes[i] = Spr("Plane" + i, pl, 0, 0, 1.2f, 0.6f);
+                planes[i].tag = Constrains.TAG_ME_PLAYER;
+                Box(planes[i], 1, 0.6f, false);// the player's box sits on the plane, so a hidden plane takes no contact
                 planes[i].AddComponent<PlaneSPController>();
                 Off(Spr("Support1", planes[i], -0.8f, 0.7f, 0.6f, 0.3f));
                 Off(Spr("Support2", planes[i], -0.8f, -0.7f, 0.6f, 0.3f));

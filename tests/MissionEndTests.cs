@@ -86,6 +86,10 @@ public class MissionEndTests : GameTest
         Ram();
         Assert.DoesNotContain("Image Heart3", Show());
         Assert.DoesNotContain("Sprite Player/Plane0", Show());
+        Shoot(10);// the hidden plane takes no hit and no ram
+        Ram();
+        Assert.Contains("Image HP: HP xScale=1.00\n", Show());
+        Assert.Contains("Image Heart2", Show());
         Run("wait 1");
         Assert.Contains("Sprite Player/Plane0", Show());
         Assert.True(pc.isDeathless);
@@ -98,6 +102,11 @@ public class MissionEndTests : GameTest
         Ram();
         Assert.Contains("Text FailScore", Show());
         Assert.False(DataGame.instance.isPlay);
+        Ram();
+        Shoot(10);
+        Run("wait 3");
+        Assert.Contains("Image HP: HP xScale=1.00\n", Show());
+        Assert.Equal(1, AdmobControl.Instance.interstitialCount);
     }
 
     [Fact]
