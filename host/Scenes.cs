@@ -81,7 +81,8 @@ namespace GameHost
             c.transform.position = new Vector3(0, 0, -10);
             var cam = c.AddComponent<Camera>();
             cam.orthographicSize = 5;
-            if (box) Box(c, 2 * cam.orthographicSize * cam.aspect, 2 * cam.orthographicSize, true);
+            // a unit wider than the view each way, so what is made at the view's edge is inside it and leaves through it
+            if (box) Box(c, 2 * cam.orthographicSize * cam.aspect + 2, 2 * cam.orthographicSize + 2, true);
         }
 
         // ---- sceneStart ----
@@ -366,7 +367,7 @@ namespace GameHost
             ct.pos_Bullet = Go("Muzzle", ct.tf_Header.gameObject, 0.6f, 0).transform;
             ct.time_toShoot = 2;
             tank.AddComponent<AirCraft_Collider>().isLand = true;
-            Info(tank, 30, 10, 1);
+            Info(tank, 30, 10, 20);// Control_Tank turns by Time.time * f_Speed / 1000 a frame: 4% a frame two seconds in
             Box(tank, 1.2f, 0.8f, true);
 
             var cannon = Spr("Cannon", tiles[1], -6, -2, 1, 1);

@@ -76,6 +76,7 @@ public class MissionEndTests : GameTest
     {
         StartMission();
         Run("release");
+        GameObject.Find("Tank").SetActive(false);// its aimed shells would land at moments of their own
         Shoot(10);
         Assert.Contains("Image HP: HP xScale=0.90\n", Show());
         var pc = Player.GetComponent<PlayerController>();

@@ -106,6 +106,8 @@ public class MissionTests : GameTest
         Run("wait 1.5");
         Assert.Contains("Sprite Player/Laser/LaserBeam", Show());
         Assert.Equal(0, Lines("Sprite BulletPlayer"));
+        Run("wait 4", "drag 1279 719", "wait 5", "release", "wait 3");// bullets made at the view's edge leave too
+        Assert.Equal(0, Lines("Sprite BulletPlayer"));
     }
 
     [Fact]
@@ -174,6 +176,8 @@ public class MissionTests : GameTest
         Vector3 c = cannon.transform.position;
         Assert.True(c.y > -1.9f);
         Assert.Contains(object_pooling.instance.list_Bullet3, o => o.activeSelf && o.transform.position.x < c.x && Math.Abs(o.transform.position.y - c.y) < 0.3f);
+        Run("wait 4");// the head keeps up with the player, so the tank fires again on its first pass
+        Assert.True(System.IO.File.ReadAllLines(System.IO.Path.Combine(dir, "Player.log")).Count(l => l == "shoot") > 1);
     }
 
     [Fact]
