@@ -73,7 +73,7 @@ public class DataGame : SingletonObject
 	void Start ()
 	{
         get_HighScore();
-        // Clears the running score and mission, so the first level starts fresh.
+        // Clears the running score and mission at launch; Play clears them again for each run.
         i_highscore = 0;
 		save_idMission (0);
 		BackgroundSoundHandle.instance.setMute (get_SoundMute ());

@@ -38,9 +38,9 @@ public class HandleItem : MonoBehaviour
                     idItem = 0;
                     break;
                 case 1:
-                    // The upper bound is exclusive, so this picks from 1..Length-3; the last two
-                    // sprites are never chosen here.
-                    idItem = Random.Range(1, list_ItemSprite.Length - 2);
+                    // The upper bound is exclusive, so this picks from 1..Length-2: every item
+                    // between the first and the last.
+                    idItem = Random.Range(1, list_ItemSprite.Length - 1);
                     break;
                 case 2:
                     idItem = list_ItemSprite.Length - 1;

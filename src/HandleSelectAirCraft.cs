@@ -158,6 +158,9 @@ public class HandleSelectAirCraft : MonoBehaviour
         {
             DataGame.instance.save_IDPlayer(id_playerNow);
             DataGame.instance.save_Index(listPlayer[id_playerNow].iEnergy, listPlayer[id_playerNow].iPower, listPlayer[id_playerNow].iSpeed);
+            // Each run starts fresh at mission 0 with zero score, as Retry does.
+            DataGame.instance.i_highscore = 0;
+            DataGame.instance.save_idMission(0);
 	        loadgame();
         }
 	}

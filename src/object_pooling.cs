@@ -352,8 +352,7 @@ public class object_pooling : MonoBehaviour
         
         //Load lại ảnh
         instantce.GetComponent<HandleItem>().Init();
-        // New items load with -1; reused ones are set by the caller.
-        instantce.GetComponent<HandleItem>().load_Item(-1);
+        // New and reused items alike are set by the caller's load_Item.
 
         //Đưa vào danh sách máy bay
         list_Item.Add(instantce);

@@ -46,7 +46,7 @@ public abstract class GameTest : IDisposable
         GameObject item = object_pooling.instance.instance_Item(GameObject.Find("Player").transform.position, Quaternion.identity);
         var h = item.GetComponent<HandleItem>();
         h.load_Item(id);
-        item.SetActive(true);// a new item's own drop roll may have hidden it
+        Assert.True(item.activeSelf);// a forced drop shows, on a new item too
         Assert.Equal(DataGame.instance.get_ItemName(id), item.name);
         Assert.Equal(item.name, h.spRenderer.sprite.name);
         Run("wait 0.1");

@@ -127,7 +127,8 @@ public class MissionEndTests : GameTest
         Run("wait 0.1", "click Pause");
         string s = Show();
         Assert.False(boss.activeSelf);
-        Assert.Contains("Sprite ListItem/ITEM_BADGES:", s);
+        Assert.True(object_pooling.instance.list_Item.Count >= 10);
+        Assert.All(object_pooling.instance.list_Item, o => Assert.True(o.activeSelf && o.name == "ITEM_BADGES"));// every medal dropped is shown
         Assert.DoesNotContain("Button Continue", s);
         Assert.DoesNotContain("Text CompleteScore", s);
         Run("wait 3");
@@ -304,6 +305,7 @@ public class MissionEndTests : GameTest
         for (int n = 2; n <= 4; n++)
         {
             HandleUI_MissionComplete.instance.onClick_btnOK2();// refused before the last mission
+            Hud.load_Score(100);
             Win();
             Run("click OK");
             Assert.StartsWith("scene level" + n + "\n", Show());
@@ -314,5 +316,15 @@ public class MissionEndTests : GameTest
         Assert.StartsWith("scene level4\n", Show());
         Assert.Equal(3, Mission);
         Assert.Contains("Input Name", Show());
+        // a run started from the menu is fresh, after OK2 as after PauseMenu
+        Run("type Name Al", "click Save", "click OK2", "click Play");
+        Assert.Equal(0, Mission);
+        Assert.Contains("Text Score: 0000000\n", Show());
+        Hud.load_Score(100);
+        Win();
+        Run("click OK", "click Pause", "click PauseMenu", "click Play");
+        Assert.StartsWith("scene level1\n", Show());
+        Assert.Equal(0, Mission);
+        Assert.Contains("Text Score: 0000000\n", Show());
     }
 }

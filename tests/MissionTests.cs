@@ -216,14 +216,20 @@ public class MissionTests : GameTest
         GameObject it = object_pooling.instance.list_Item.Single();
         var h = it.GetComponent<HandleItem>();
         int hidden = 0;
-        for (int i = 0; i < 70; i++)
+        var names = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 400; i++)
         {
             it.SetActive(true);
             h.load_Item(-1);
             if (!it.activeSelf) hidden++;
-            else Assert.Equal(it.name, h.spRenderer.sprite.name);
+            else
+            {
+                Assert.Equal(it.name, h.spRenderer.sprite.name);
+                names.Add(it.name);
+            }
         }
-        Assert.InRange(hidden, 1, 69);
+        Assert.InRange(hidden, 1, 399);
+        Assert.Equal(7, names.Count);// every item, ITEM_SOCKET included
     }
 
     [Fact]
