@@ -367,7 +367,7 @@ namespace GameHost
             ct.pos_Bullet = Go("Muzzle", ct.tf_Header.gameObject, 0.6f, 0).transform;
             ct.time_toShoot = 2;
             tank.AddComponent<AirCraft_Collider>().isLand = true;
-            Info(tank, 30, 10, 20);// Control_Tank turns by Time.time * f_Speed / 1000 a frame: 4% a frame two seconds in
+            Info(tank, 30, 10, 3);// the head turns at f_Speed: 5% of the way a frame
             Box(tank, 1.2f, 0.8f, true);
 
             var cannon = Spr("Cannon", tiles[1], -6, -2, 1, 1);

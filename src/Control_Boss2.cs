@@ -52,9 +52,7 @@ public class Control_Boss2 : MonoBehaviour
             tf.position = Vector3.MoveTowards(tf.position, tf_Player.position, 0);
             float f_Temp_Angle = GetAngle(tf_Player.position, tf.GetChild(0).position);
             f_Temp_Angle -= 180;
-            // The Lerp factor is Time.time * f_Speed / 100, which passes 1 as play time grows, so
-            // the turn soon snaps straight to the target angle.
-            tf.GetChild(0).rotation = Quaternion.Lerp(tf.GetChild(0).rotation, Quaternion.Euler(tf.GetChild(0).localRotation.x, tf.GetChild(0).localRotation.y, f_Temp_Angle), Time.time * f_Speed / 100);
+            tf.GetChild(0).rotation = Quaternion.Lerp(tf.GetChild(0).rotation, Quaternion.Euler(tf.GetChild(0).localRotation.x, tf.GetChild(0).localRotation.y, f_Temp_Angle), Time.deltaTime * f_Speed);
         }
         shoot();
     }

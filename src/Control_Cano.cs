@@ -50,18 +50,15 @@ public class Control_Cano : MonoBehaviour
             tf.position = Vector3.MoveTowards(tf.position, tf_Player.position, 0);
             float f_Temp_Angle = GetAngle(tf_Player.position, tf.GetChild(0).position);
             f_Temp_Angle -= 180;
-            // Time.time in the Lerp factor pushes it past 1 after a short time, so the rotation
-            // ends up snapping.
-            tf.GetChild(0).rotation = Quaternion.Lerp(tf.GetChild(0).rotation, Quaternion.Euler(tf.GetChild(0).localRotation.x, tf.GetChild(0).localRotation.y, f_Temp_Angle), Time.time * f_Speed / 100);
+            tf.GetChild(0).rotation = Quaternion.Lerp(tf.GetChild(0).rotation, Quaternion.Euler(tf.GetChild(0).localRotation.x, tf.GetChild(0).localRotation.y, f_Temp_Angle), Time.deltaTime * f_Speed);
         }
         if (isShoot)
         {
             float f_Angle_Object = GetAngle(tf.GetChild(0).position, tf_Player.position);
             float f_Angle_Player = GetAngle(tf.position, pos_Bullet.position);
             // Fires only when the muzzle's bearing from the body is within ±10 degrees of the
-            // computed bearing. The range is not wrapped, so bearings near the -90/270 seam can
-            // fail to match.
-            if (f_Angle_Player > f_Angle_Object - 10 && f_Angle_Player < f_Angle_Object + 10)
+            // computed bearing, measured across the -90/270 seam.
+            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Object, f_Angle_Player)) < 10)
             {
                 shoot();
             }

@@ -57,14 +57,12 @@ public class Control_Tank : MonoBehaviour
         if (isShoot)
         {
             float f_angleCamera = GetAngle(tf_Player.position, pos_Bullet.position);
-            // The angle is measured from the muzzle to the player. The /1000 slows the turn
-            // compared with the cannon, but a factor that grows with Time.time still reaches 1
-            // eventually.
-            tf_Header.rotation = Quaternion.Lerp(tf_Header.rotation, Quaternion.Euler(tf_Header.localRotation.x, tf_Header.localRotation.y, f_angleCamera), Time.time * speed_rotate / 1000);
+            // The angle is measured from the muzzle to the player; the head turns at speed_rotate.
+            tf_Header.rotation = Quaternion.Lerp(tf_Header.rotation, Quaternion.Euler(tf_Header.localRotation.x, tf_Header.localRotation.y, f_angleCamera), Time.deltaTime * speed_rotate);
 
             float f_Angle_Object = GetAngle(tf.position, tf_Player.position);
             float f_Angle_Player = GetAngle(tf.position, pos_Bullet.position);
-            if (f_Angle_Player > f_Angle_Object - 10 && f_Angle_Player < f_Angle_Object + 10)
+            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Object, f_Angle_Player)) < 10)
             {
                 shoot();
             }

@@ -35,9 +35,8 @@ public class HandleBackground : MonoBehaviour
         for (int i = 0; i < list_Background.Length; i++)
         {
             
-            // Tests the tile's position against the left screen edge, so wide tiles can jump
-            // before fully off screen.
-            if (list_Background[i].position.x < tf_Camera.position.x - f_Left)
+            // A tile goes after the last once its right edge has passed the left screen edge.
+            if (list_Background[i].position.x + list_Background[i].GetComponent<SpriteRenderer>().bounds.size.x / 2 < tf_Camera.position.x - f_Left)
             {
                 update_position(list_Background[i]);
             }

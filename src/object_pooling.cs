@@ -107,9 +107,7 @@ public class object_pooling : MonoBehaviour
             if (idLevel > 0 && f_TimeToCount <= f_TimeInstance / 2 && !isInstance_AirCraft)
             {
                 isInstance_AirCraft = true;
-                // The camera y is added to a horizontal offset; this only matches screen x when
-                // camera x and y coincide.
-                float posi = tf_Camera.position.y + f_Right;
+                float posi = tf_Camera.position.x + f_Right;
                 float top = Random.Range(-f_Top, f_Top);
                 Vector3 transforms = new Vector3(posi, top, 0f);
                 GameObject o = instance_Aircraft(transforms, Quaternion.identity);
@@ -137,7 +135,7 @@ public class object_pooling : MonoBehaviour
     //Cập nhật lại máy bay sau mỗi 2 giây
     private void spanw_AirCraft()
     {
-        float posi = tf_Camera.position.y + f_Right;
+        float posi = tf_Camera.position.x + f_Right;
         float top = Random.Range(-f_Top, f_Top);
         Vector3 transform = new Vector3(posi, top, 0f);
         // Mission 0 and missions above 3 keep id 0, straight flight.
@@ -368,7 +366,7 @@ public class object_pooling : MonoBehaviour
         //Thay đổi boss = true
         isActive_Boss = true;
         //Khởi tạo boss xuất hiện
-        float posi = tf_Camera.position.y + f_Right;
+        float posi = tf_Camera.position.x + f_Right;
         float top = Random.Range(-f_Top, f_Top);
         Vector3 transforms = new Vector3(posi, top, 0f);
 

@@ -97,6 +97,15 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public static float Atan(float f) => (float)Math.Atan(f);
+        public static float Abs(float f) => Math.Abs(f);
+        /// <summary>The shortest signed difference from current to target, in degrees (-180..180).</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (target - current) % 360;
+            if (d > 180) d -= 360;
+            if (d < -180) d += 360;
+            return d;
+        }
     }
 
     public struct Color

@@ -223,6 +223,8 @@ public class MissionEndTests : GameTest
         Assert.InRange(tile0.position.x, -1.2f, -1f);
         for (int i = 0; i < tile0.childCount; i++) tile0.GetChild(i).gameObject.SetActive(false);
         Run("wait 8");
+        Assert.InRange(tile0.position.x, -9.2f, -9f);// its centre is past the left edge, its right half still on screen
+        Run("wait 9");
         Assert.Equal(tile2.position.x + 18, tile0.position.x, 2);
         Assert.Contains(Enumerable.Range(0, tile0.childCount), i => tile0.GetChild(i).gameObject.activeSelf);
         Run("wait 18");
