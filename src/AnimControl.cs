@@ -34,7 +34,7 @@ public class AnimControl : MonoBehaviour
         }
         if (effect == null)
         {
-            effect = Instantiate(obj_Effect, position, Quaternion.identity) as GameObject;
+            effect = Instantiate(obj_Effect, position, Quaternion.identity);
             pool.Add(effect);
         }
         effect.transform.position = position;

@@ -121,7 +121,7 @@ public class HandleUIGame : MonoBehaviour {
 		if (i_MaxHP == 0)
 			i_MaxHP = 1;
 		// The bar's x scale is the HP fraction: 30 of 100 gives 0.3.
-		obj_HP.transform.localScale = new Vector3 ((float)i_CurrentHP / (float)i_MaxHP, obj_HP.transform.localScale.y, obj_HP.transform.localScale.z);
+		obj_HP.transform.localScale = new Vector3 ((float)i_CurrentHP / i_MaxHP, obj_HP.transform.localScale.y, obj_HP.transform.localScale.z);
 	}
 	
 	
@@ -233,7 +233,7 @@ public class HandleUIGame : MonoBehaviour {
 		// The boss spawns only when both kill targets are met. isActive_Boss stops a second spawn
 		// from later kills.
 		if (i_AirCraftDie1 >= i_AirCraftMax1 && i_AirCraftDie2 >= i_AirCraftMax2 && !object_pooling.instance.isActive_Boss) {
-			GameObject obj = object_pooling.instance.instance_Boss();
+			object_pooling.instance.instance_Boss();
 		}
     }
 	

@@ -12,8 +12,8 @@ public class PlayerCollider : MonoBehaviour
     private GameObject colliderObject;
     public ShotBullet shotBullet;
     public PlayerController playerController;
-    public UnityEngine.GameObject laser;
-    public UnityEngine.UI.Text numRocket;
+    public GameObject laser;
+    public Text numRocket;
     Transform plane;
     SpriteRenderer planeSprite;
     /// <summary>

@@ -94,7 +94,7 @@ public class PlayerController : Plane, IMove
             foreach (var touch in Input.touches)
             {
                 // Touches over UI, such as buttons or the joystick, don't drag the plane.
-                if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(touch.fingerId))
+                if (EventSystem.current.IsPointerOverGameObject(touch.fingerId))
                     return;
             }
             Vector3 touchPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);

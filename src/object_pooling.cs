@@ -189,7 +189,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_AirCraft, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_AirCraft, pos, rotation);
 
         instantce.GetComponent<Control_AirCraft2>().Init();
         instantce.tag = Constrains.TAG_ENEMY;
@@ -213,7 +213,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_AirCraft1, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_AirCraft1, pos, rotation);
 
         instantce.GetComponent<Control_AirCraft1>().Init();
         // Name marks the mission type for the death counters in AirCraft_Collider.
@@ -241,7 +241,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_AirCraft2, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_AirCraft2, pos, rotation);
         instantce.GetComponent<Control_AirCraft1>().Init();
         instantce.name = DataGame.instance.AIRCRAFT_MISSION2;
         instantce.tag = Constrains.TAG_ENEMY;
@@ -266,7 +266,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_Bullet2, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_Bullet2, pos, rotation);
         instantce.tag = Constrains.TAG_BULLET;
         //Đưa vào danh sách máy bay
         list_Bullet2.Add(instantce);
@@ -286,7 +286,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_BulletPlayer, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_BulletPlayer, pos, rotation);
         instantce.tag = Constrains.TAG_BULLETPLAYER;
         //Đưa vào danh sách đạn
         list_BulletPlayer.Add(instantce);
@@ -306,7 +306,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_Bullet3, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_Bullet3, pos, rotation);
         instantce.tag = Constrains.TAG_BULLET;
         //Đưa vào danh sách máy bay
         list_Bullet3.Add(instantce);
@@ -326,7 +326,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_Bullet4, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_Bullet4, pos, rotation);
         instantce.tag = Constrains.TAG_BULLET;
         //Đưa vào danh sách máy bay
         list_Bullet4.Add(instantce);
@@ -346,7 +346,7 @@ public class object_pooling : MonoBehaviour
             }
         }
 
-        GameObject instantce = Instantiate(obj_Item, pos, rotation) as GameObject;
+        GameObject instantce = Instantiate(obj_Item, pos, rotation);
         
         //Load lại ảnh
         instantce.GetComponent<HandleItem>().Init();
@@ -370,7 +370,7 @@ public class object_pooling : MonoBehaviour
         float top = Random.Range(-f_Top, f_Top);
         Vector3 transforms = new Vector3(posi, top, 0f);
 
-        GameObject instantce = Instantiate(obj_Boss, transforms, Quaternion.identity) as GameObject;
+        GameObject instantce = Instantiate(obj_Boss, transforms, Quaternion.identity);
 
         return instantce;
     }
