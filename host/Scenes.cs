@@ -77,7 +77,7 @@ namespace GameHost
         static void MainCamera(bool box)
         {
             var c = Go("Main Camera");
-            c.tag = "MainCamera";
+            c.tag = Constrains.TAG_CAMERA_BOX;
             c.transform.position = new Vector3(0, 0, -10);
             var cam = c.AddComponent<Camera>();
             cam.orthographicSize = 5;

@@ -28,7 +28,7 @@ public class Control_Boss : MonoBehaviour
         f_SpeedX = f_SpeedX + idLevel * 1.5f;
         f_SpeedY = f_SpeedX / 5;
         tf_Camera = Camera.main.transform;
-        tf_Player = GameObject.FindGameObjectWithTag("Player").transform;
+        tf_Player = GameObject.FindGameObjectWithTag(Constrains.TAG_ME_PLAYER).transform;
         // Top limit is half the camera height minus half the sprite height, so the sprite stays
         // fully inside the view vertically.
         f_Top = Camera.main.orthographicSize - transform.GetChild(0).GetComponent<SpriteRenderer>().bounds.size.y / 2;

@@ -20,13 +20,13 @@ public class Control_Boss2 : MonoBehaviour
         time_toInstance = 0;
         f_Speed = transform.GetComponent<infomation_AirCraft>().f_Speed;
         tf = transform;
-        tf_Player = GameObject.FindGameObjectWithTag("Player").transform;
+        tf_Player = GameObject.FindGameObjectWithTag(Constrains.TAG_ME_PLAYER).transform;
         id_Level = 0;
     }
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("bulletPlayer"))
+        if (col.gameObject.CompareTag(Constrains.TAG_BULLETPLAYER))
         {
 
         }

@@ -21,12 +21,12 @@ public class Control_Cano : MonoBehaviour
         time_toInstance = 0;
         f_Speed = transform.GetComponent<infomation_AirCraft>().f_Speed;
         tf = transform;
-        tf_Player = GameObject.FindGameObjectWithTag("Player").transform;
+        tf_Player = GameObject.FindGameObjectWithTag(Constrains.TAG_ME_PLAYER).transform;
     }
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("bulletPlayer"))
+        if (col.gameObject.CompareTag(Constrains.TAG_BULLETPLAYER))
         {
 
         }
@@ -93,7 +93,7 @@ public class Control_Cano : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             isShoot = false;
         }
@@ -104,7 +104,7 @@ public class Control_Cano : MonoBehaviour
     /// </summary>
     void OnTriggerStay2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             isShoot = true;
         }

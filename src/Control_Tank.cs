@@ -27,13 +27,13 @@ public class Control_Tank : MonoBehaviour
         time_toInstance = 0;
         speed_rotate = transform.GetComponent<infomation_AirCraft>().f_Speed;
         tf = transform;
-        tf_Player = GameObject.FindGameObjectWithTag("Player").transform;
+        tf_Player = GameObject.FindGameObjectWithTag(Constrains.TAG_ME_PLAYER).transform;
         id_Level = 0;
     }
 
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("bulletPlayer"))
+        if (col.gameObject.CompareTag(Constrains.TAG_BULLETPLAYER))
         {
 
         }
@@ -78,7 +78,7 @@ public class Control_Tank : MonoBehaviour
             Debug.Log("shoot");
             GameObject obj_Bullet = object_pooling.instance.instance_Bullet3(pos_Bullet.position, tf_Header.localRotation);
             // Tagged "Bullet" so that PlayerCollider applies damage on contact.
-            obj_Bullet.tag = "Bullet";
+            obj_Bullet.tag = Constrains.TAG_BULLET;
             // The bullet follows the barrel direction, from body to muzzle.
             obj_Bullet.GetComponent<Control_Bullet2>().dir = (pos_Bullet.position  - tf.position);
             obj_Bullet.GetComponent<infomation_Bullet>().i_Power = transform.GetComponent<infomation_AirCraft>().i_Power;
@@ -97,14 +97,14 @@ public class Control_Tank : MonoBehaviour
 
     void OnTriggerExit2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             isShoot = false;
         }
     }
     void OnTriggerStay2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             isShoot = true;
         }

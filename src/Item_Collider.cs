@@ -7,7 +7,7 @@ public class Item_Collider : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("Player"))
+        if (col.gameObject.CompareTag(Constrains.TAG_ME_PLAYER))
         {
             Debug.Log("Player");
             gameObject.SetActive(false);
@@ -15,7 +15,7 @@ public class Item_Collider : MonoBehaviour
     }
     void OnTriggerExit2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             gameObject.SetActive(false);
         }

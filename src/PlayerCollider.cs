@@ -32,11 +32,11 @@ public class PlayerCollider : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-        // Item names come from DataGame.get_ItemName through HandleItem; renaming one side breaks
-        // the pickup.
+        // Item names come from DataGame.get_ItemName through HandleItem, so the cases use the same
+        // DataGame names.
         switch (col.gameObject.name)
         {
-            case "ITEM_DOUBLEBULLET":
+            case DataGame.ITEM1_DOUBLEBULLET:
                 // Each timed item stops its running coroutine before restarting, so picking it up
                 // again resets the duration to a full timeLimit instead of being cut short by the
                 // old timer.
@@ -46,14 +46,14 @@ public class PlayerCollider : MonoBehaviour
                 }
                 selectDoublePowerItem = StartCoroutine(SelectDoublePowerItem());
                 break;
-            case "ITEM_PROTECTSHIELD":
+            case DataGame.ITEM4_PROTECTSHIELD:
                 if (selectGuardItem != null)
                 {
                     StopCoroutine(selectGuardItem);
                 }
                 selectGuardItem = StartCoroutine(SelectGuardItem());
                 break;
-            case "ITEM_LASERWEAPON":
+            case DataGame.ITEM3_LASERWEAPON:
                 if (selectLaserItem != null)
                 {
                     StopCoroutine(selectLaserItem);
@@ -63,26 +63,26 @@ public class PlayerCollider : MonoBehaviour
                 shotBullet.HideLaser();
                 selectLaserItem = StartCoroutine(SelectLaserItem());
                 break;
-            case "ITEM_BADGES":
+            case DataGame.ITEM0_BADGES:
                 SelectMedalItem();
                 break;
-            case "ITEM_TEAMMATE":
+            case DataGame.ITEM6_TEAMMATE:
                 if (selectPlaneSPItem != null)
                 {
                     StopCoroutine(selectPlaneSPItem);
                 }
                 selectPlaneSPItem = StartCoroutine(SelectPlaneSPItem());
                 break;
-            case "ITEM_SOCKET":
+            case DataGame.ITEM5_SOCKET:
                 SelectRocketItem();
                 break;
-            case "ITEM_HP":
+            case DataGame.ITEM2_HP:
                 SelectHPBox();
                 break;
         }
         switch (col.gameObject.tag)
         {
-            case "Bullet":
+            case Constrains.TAG_BULLET:
                 // After a win, hits are ignored.
                 if (!HandleUIGame.instance.isWin)
                 {
@@ -95,7 +95,7 @@ public class PlayerCollider : MonoBehaviour
     {
         switch (col.gameObject.tag)
         {
-            case "Enemy":
+            case Constrains.TAG_ENEMY:
                 if (!HandleUIGame.instance.isWin)
                 {
                     CollideEnemy();

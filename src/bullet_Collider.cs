@@ -7,7 +7,7 @@ public class bullet_Collider : MonoBehaviour
     /// </summary>
     void OnTriggerExit2D(Collider2D col)
     {
-        if (col.gameObject.CompareTag("MainCamera"))
+        if (col.gameObject.CompareTag(Constrains.TAG_CAMERA_BOX))
         {
             gameObject.SetActive(false);
         }
@@ -17,7 +17,7 @@ public class bullet_Collider : MonoBehaviour
     {
         // The player handles the damage itself; this side only hides the bullet and plays effect
         // 1.
-        if (col.gameObject.CompareTag("Player"))
+        if (col.gameObject.CompareTag(Constrains.TAG_ME_PLAYER))
         {
             gameObject.SetActive(false);
             AnimControl.Instance.SpawnEffect(1, transform.position, new Vector3(.5f, .5f, 1));

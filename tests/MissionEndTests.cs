@@ -6,7 +6,7 @@ using Xunit;
 
 public class MissionEndTests : GameTest
 {
-    static Transform Player => GameObject.FindGameObjectWithTag("Player").transform;
+    static Transform Player => GameObject.FindGameObjectWithTag(Constrains.TAG_ME_PLAYER).transform;
     static HandleUIGame Hud => HandleUIGame.instance;
     static int Mission => DataGame.instance.get_idMission();
 
@@ -128,7 +128,7 @@ public class MissionEndTests : GameTest
         string s = Show();
         Assert.False(boss.activeSelf);
         Assert.True(object_pooling.instance.list_Item.Count >= 10);
-        Assert.All(object_pooling.instance.list_Item, o => Assert.True(o.activeSelf && o.name == "ITEM_BADGES"));// every medal dropped is shown
+        Assert.All(object_pooling.instance.list_Item, o => Assert.True(o.activeSelf && o.name == DataGame.ITEM0_BADGES));// every medal dropped is shown
         Assert.DoesNotContain("Button Continue", s);
         Assert.DoesNotContain("Text CompleteScore", s);
         Run("wait 3");
