@@ -68,11 +68,11 @@ public class Control_Boss : MonoBehaviour
             f_SpeedY = -f_SpeedY;
         }
 
-        move_random();
+        move();
     }
 
 
-    void move_random()
+    void move()
     {
         Debug.Log("speedXX");
         // The velocity is the negated speed, so a positive f_SpeedX moves the boss left.

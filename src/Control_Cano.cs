@@ -54,11 +54,11 @@ public class Control_Cano : MonoBehaviour
         }
         if (isShoot)
         {
-            float f_Angle_Object = GetAngle(tf.GetChild(0).position, tf_Player.position);
-            float f_Angle_Player = GetAngle(tf.position, pos_Bullet.position);
-            // Fires only when the muzzle's bearing from the body is within ±10 degrees of the
-            // computed bearing, measured across the -90/270 seam.
-            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Object, f_Angle_Player)) < 10)
+            float f_Angle_Player = GetAngle(tf.GetChild(0).position, tf_Player.position);
+            float f_Angle_Barrel = GetAngle(tf.position, pos_Bullet.position);
+            // Fires only when the barrel's line is within ±10 degrees of the line to the player,
+            // measured across the -90/270 seam.
+            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Player, f_Angle_Barrel)) < 10)
             {
                 shoot();
             }

@@ -56,13 +56,13 @@ public class Control_Tank : MonoBehaviour
 
         if (isShoot)
         {
-            float f_angleCamera = GetAngle(tf_Player.position, pos_Bullet.position);
+            float f_Angle_Aim = GetAngle(tf_Player.position, pos_Bullet.position);
             // The angle is measured from the muzzle to the player; the head turns at speed_rotate.
-            tf_Header.rotation = Quaternion.Lerp(tf_Header.rotation, Quaternion.Euler(tf_Header.localRotation.x, tf_Header.localRotation.y, f_angleCamera), Time.deltaTime * speed_rotate);
+            tf_Header.rotation = Quaternion.Lerp(tf_Header.rotation, Quaternion.Euler(tf_Header.localRotation.x, tf_Header.localRotation.y, f_Angle_Aim), Time.deltaTime * speed_rotate);
 
-            float f_Angle_Object = GetAngle(tf.position, tf_Player.position);
-            float f_Angle_Player = GetAngle(tf.position, pos_Bullet.position);
-            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Object, f_Angle_Player)) < 10)
+            float f_Angle_Player = GetAngle(tf.position, tf_Player.position);
+            float f_Angle_Barrel = GetAngle(tf.position, pos_Bullet.position);
+            if (Mathf.Abs(Mathf.DeltaAngle(f_Angle_Player, f_Angle_Barrel)) < 10)
             {
                 shoot();
             }

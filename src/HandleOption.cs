@@ -15,15 +15,15 @@ public class HandleOption : MonoBehaviour {
 	/// Moving the bars alone changes nothing. Volumes are saved and applied only on Accept.
 	/// </summary>
 	public void btn_Accept(){
-		float iMusicValue = scrollMusic.GetComponent<Scrollbar> ().value;
-		float iSFXValue = scrollSFX.GetComponent<Scrollbar> ().value;
+		float fMusicValue = scrollMusic.GetComponent<Scrollbar> ().value;
+		float fSFXValue = scrollSFX.GetComponent<Scrollbar> ().value;
 
-		DataGame.instance.save_VolumeMusic (iMusicValue);
-		DataGame.instance.save_VolumeSFX (iSFXValue);
+		DataGame.instance.save_VolumeMusic (fMusicValue);
+		DataGame.instance.save_VolumeSFX (fSFXValue);
 				
 
-		BackgroundSoundHandle.instance.setVolumeBackground (iMusicValue);
-		SoundEffectHandle.instance.setVolumeSoundEffect (iSFXValue);
+		BackgroundSoundHandle.instance.setVolumeBackground (fMusicValue);
+		SoundEffectHandle.instance.setVolumeSoundEffect (fSFXValue);
 	
 	}
 }

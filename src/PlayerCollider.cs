@@ -155,15 +155,15 @@ public class PlayerCollider : MonoBehaviour
             return;
         }
 
-        int count = 1;
+        int divisor = 1;
         if (playerController.isGuard)
         {
             // A shield divides bullet damage by 5 using integer division. For example, power 12
             // gives 2, and power 4 gives 0.
-            count = 5;
+            divisor = 5;
         }
         
-        HandleUIGame.instance.load_HP(power / count);
+        HandleUIGame.instance.load_HP(power / divisor);
         if (HandleUIGame.instance.isDie)
         {
             plane = transform.GetChild((DataGame.instance.get_IDPlayer() + 2));

@@ -115,16 +115,16 @@ public class PlayerController : Plane, IMove
     Vector3 CheckPostMove(Vector3 pos)
     {
         float height = Camera.main.orthographicSize;
-        // width is negative, the left edge, so -width is the right edge. This assumes the camera
-        // is centred at the origin.
-        float width = -Camera.main.orthographicSize * Camera.main.aspect;
-        if (pos.x < width)
+        // The view's left edge; -left is the right edge. This assumes the camera is centred at the
+        // origin.
+        float left = -Camera.main.orthographicSize * Camera.main.aspect;
+        if (pos.x < left)
         {
-            pos.x = width;
+            pos.x = left;
         }
-        else if (pos.x > -width)
+        else if (pos.x > -left)
         {
-            pos.x = -width;
+            pos.x = -left;
         }
         if (pos.y < -height)
         {
@@ -144,15 +144,15 @@ public class PlayerController : Plane, IMove
     public Vector3 CheckJoystickMove(Vector3 direction)
     {
         float height = Camera.main.orthographicSize;
-        float width = -Camera.main.orthographicSize * Camera.main.aspect;
+        float left = -Camera.main.orthographicSize * Camera.main.aspect;
         Vector3 des = transform.position + direction;
-        if (des.x < width)
+        if (des.x < left)
         {
-            des.x = width;
+            des.x = left;
         }
-        else if (des.x > -width)
+        else if (des.x > -left)
         {
-            des.x = -width;
+            des.x = -left;
         }
         if (des.y < -height)
         {

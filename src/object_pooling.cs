@@ -109,8 +109,8 @@ public class object_pooling : MonoBehaviour
                 isInstance_AirCraft = true;
                 float posi = tf_Camera.position.x + f_Right;
                 float top = Random.Range(-f_Top, f_Top);
-                Vector3 transforms = new Vector3(posi, top, 0f);
-                GameObject o = instance_Aircraft(transforms, Quaternion.identity);
+                Vector3 position = new Vector3(posi, top, 0f);
+                GameObject o = instance_Aircraft(position, Quaternion.identity);
                 if (idLevel >= 2)
                 {
                     Debug.Log("??" + o.GetComponent<Control_AirCraft2>());
@@ -137,7 +137,7 @@ public class object_pooling : MonoBehaviour
     {
         float posi = tf_Camera.position.x + f_Right;
         float top = Random.Range(-f_Top, f_Top);
-        Vector3 transform = new Vector3(posi, top, 0f);
+        Vector3 position = new Vector3(posi, top, 0f);
         // Mission 0 and missions above 3 keep id 0, straight flight.
         int id = 0;
         switch (idLevel)
@@ -157,17 +157,17 @@ public class object_pooling : MonoBehaviour
         switch (Random.Range(0, 3))
         {
             case 0:
-                GameObject o = instance_Aircraft1(transform, Quaternion.identity);
+                GameObject o = instance_Aircraft1(position, Quaternion.identity);
                 o.GetComponent<Control_AirCraft1>().idMove = id;
                 break;
             case 1:
-                GameObject o2 = instance_Aircraft2(transform, Quaternion.identity);
+                GameObject o2 = instance_Aircraft2(position, Quaternion.identity);
                 // Type 2 prefab is expected to carry Control_AirCraft1 too; without it this
                 // throws.
                 o2.GetComponent<Control_AirCraft1>().idMove = id;
                 break;
             default:
-                GameObject o3 = instance_Aircraft1(transform, Quaternion.identity);
+                GameObject o3 = instance_Aircraft1(position, Quaternion.identity);
                 o3.GetComponent<Control_AirCraft1>().idMove = id;
                 break;
         }
@@ -368,9 +368,9 @@ public class object_pooling : MonoBehaviour
         //Khởi tạo boss xuất hiện
         float posi = tf_Camera.position.x + f_Right;
         float top = Random.Range(-f_Top, f_Top);
-        Vector3 transforms = new Vector3(posi, top, 0f);
+        Vector3 position = new Vector3(posi, top, 0f);
 
-        GameObject instantce = Instantiate(obj_Boss, transforms, Quaternion.identity);
+        GameObject instantce = Instantiate(obj_Boss, position, Quaternion.identity);
 
         return instantce;
     }
